@@ -4,8 +4,9 @@ namespace MibeVia._Core
 	{
 		private static void Main(string[] args)
 		{
-			// Dispose runs after Run returns, even if Run throws.
-			using(World _World = new World())
+			// Dispose runs after Run returns, even if Run throws. The argument VincesTestWorld
+			// starts the skills prototype instead of the game.
+			using(XNACS1Lib.XNACS1Base _World = (args.Length > 0 && args[0] == nameof(VincesTestWorld)) ? new VincesTestWorld() : new World())
 			{
 				_World.Run();
 			}

@@ -136,19 +136,19 @@ namespace MibeVia._Screens
 
 
                 // Change to Main Menu State
-                if (input.IsCancel())
+                if (input.IsCancel(null))
                 {
                     G.ChangeScreen(G.eWorldState.MainMenu);
                 }
                 // The state is stepped past the ends of the enum first, and MenuBoundryCheck then
                 // wraps it before CurrentSelect reads it.
-                if (input.IsMenuLeft())
+                if (input.IsMenuLeft(null))
                 {
                     G.cCreditState = G.cCreditState - 1;
                     MenuBoundryCheck();
                     CurrentSelect();
                 }
-                if (input.IsMenuRight())
+                if (input.IsMenuRight(null))
                 {
                     G.cCreditState = G.cCreditState + 1;
                     MenuBoundryCheck();

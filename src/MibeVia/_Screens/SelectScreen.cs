@@ -484,7 +484,7 @@ namespace MibeVia._Screens
                     // Joined players are moved to the loading state and the rest back to idle
                     // before the screen changes, so the game screen receives every player in a
                     // known state.
-                    if (input.IsSelectScreenStart())
+                    if (input.IsSelectScreenStart(null))
                     {
                         if (G.P1Join)
                             thePlayers[0].ChangeToLoadingState();

@@ -1,4 +1,5 @@
 using MibeVia._Game._Arcanian;
+using MibeVia._Game._GameUtility;
 using MibeVia._Utility;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;

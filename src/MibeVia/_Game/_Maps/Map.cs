@@ -1,8 +1,5 @@
 using MibeVia._Global;
 using MibeVia._Game._MapObjects;
-using MibeVia._Game._Items.Weapons.WeaponComponets.Projectiles;
-using MibeVia._Game._Items.Weapons;
-using MibeVia._Game._Items;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;

@@ -83,7 +83,7 @@ namespace MibeVia._Screens._Model
         public virtual void HandleInput(InputState input)
         {
             //Change to Exiting State
-            if (input.IsExit())
+            if (input.IsExit(null))
             {
                 MibeVia._Global.G.ChangeScreen(MibeVia._Global.G.eWorldState.Exit);
             }

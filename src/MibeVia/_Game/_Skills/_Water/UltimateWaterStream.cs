@@ -2,7 +2,6 @@ using MibeVia._Game._Arcanian;
 using MibeVia._Game._GameUtility;
 using MibeVia._Game._MapObjects;
 using MibeVia._Game._Skills._Fire;
-using MibeVia._UI;
 using MibeVia._Utility;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
