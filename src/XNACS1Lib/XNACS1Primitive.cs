@@ -20,7 +20,11 @@ namespace XNACS1Lib
         /// </summary>
         protected bool m_CenterReference = true;
         protected float m_Rotate;       // degrees
-        protected Color m_Color = Color.White;
+        /// <summary>
+        /// Half-transparent white until a colour is set, so a primitive whose art is missing does
+        /// not hide what lies behind it.
+        /// </summary>
+        protected Color m_Color = Color.White * 0.5f;
         protected Color m_TextureColor = Color.White;
         /// <summary>
         /// The texture name handed to the draw helper: the name when its resource exists, null

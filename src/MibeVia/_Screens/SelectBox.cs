@@ -12,7 +12,7 @@ namespace MibeVia._Screens
         public SelectBox(Vector2 center, float width, float height)
             : base(center, width, height)
         {
-            Color = new Color(255, 255, 0, 80);
+            Color = Color.Yellow * 0.3f;
         }
     }
 }

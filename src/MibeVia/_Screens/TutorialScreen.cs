@@ -70,7 +70,7 @@ namespace MibeVia._Screens {
         }
 
         private void ShowPage() {
-            this.mPage.Label = "Tutorial " + G.cTutorialState + " of " + G.eTutorialState.Page15
+            this.mPage.Label = "Tutorial page " + ((int)G.cTutorialState + 1) + " of " + ((int)G.eTutorialState.Page15 + 1)
                 + "\nEnter or A: next page";
         }
     }

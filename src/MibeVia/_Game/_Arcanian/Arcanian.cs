@@ -51,7 +51,7 @@ namespace MibeVia._Game._Arcanian
             mSkills = skills;
             Color = color;
             mBound = new XNACS1Circle(position, G.ArcanianRadius * 1.5f);
-            mBound.Color = new Color(PlayerColor(playerIndex), 0.4f);
+            mBound.Color = PlayerColor(playerIndex) * 0.4f;
             mBound.RemoveFromAutoDrawSet();
             ResetStatus();
         }
