@@ -1,0 +1,144 @@
+using System.Collections.Generic;
+using System.Linq;
+using MibeVia._Game._Arcanian;
+using MibeVia._Game._Skills;
+using MibeVia._Global;
+using MibeVia._Utility;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using XNACS1Lib;
+using Xunit;
+
+namespace MibeVia.Tests
+{
+    [Collection("Game")]
+    public class GameTests
+    {
+        private readonly GameFixture fx;
+        public GameTests(GameFixture fixture) { fx = fixture; }
+
+        [Fact]
+        public void The_splash_screen_plays_into_the_main_menu()
+        {
+            Assert.Equal(G.eWorldState.MainMenu, fx.AfterSplash);
+        }
+
+        [Fact]
+        public void The_map_select_screen_shows_its_select_box()
+        {
+            G.ChangeScreen(G.eWorldState.MapSelect);
+            fx.Tick(3);
+            Assert.Equal(G.eWorldState.MapSelect, G.cWorldState);
+        }
+
+        [Fact]
+        public void Players_cycle_through_the_three_heroes_and_their_skills()
+        {
+            ThePlayer player = G.ThePlayers[0];
+            List<string> names = new List<string>();
+            for (int i = 0; i < 4; i++)
+            {
+                names.Add(player.GetArcanianName() + ": " + string.Join(", ", Enumerable.Range(0, 4).Select(player.GetArcanianSkillName)));
+                player.ChangeArcanian(true);
+            }
+            Assert.Equal(new[] {
+                "Fire Arcanian: Fireball, Multi Fireball, Mega Fireball, Not available",
+                "Wind Arcanian: Wind Blade, Multi Wind Blade, Mega Wind Blade, Not available",
+                "Water Arcanian: Water Stream, Double Water Stream, Ultimate Water Stream, Not available",
+                "Fire Arcanian: Fireball, Multi Fireball, Mega Fireball, Not available" }, names);
+        }
+
+        [Fact]
+        public void The_first_match_waits_behind_the_tutorial_until_its_last_page()
+        {
+            G.ChangeScreen(G.eWorldState.MainMenu);
+            G.FirstTime = true;
+            StartMatch(1);
+            fx.Tick(5);
+            Assert.True(G.InTutorial);
+            Assert.Empty(G.ListOfArcanians);            // the players wait
+            for (int page = 0; page < 16; page++)
+                G.sTutorialScreen.HandleInput(GameFixture.KeyPress(Keys.Enter));
+            Assert.False(G.InTutorial);
+            Assert.False(G.FirstTime);
+            Assert.Equal(G.eTutorialState.Page0, G.cTutorialState);
+            fx.Tick();
+            Assert.Single(G.ListOfArcanians);
+        }
+
+        [Fact]
+        public void A_match_spawns_the_heroes_who_fight_until_one_is_left()
+        {
+            G.ChangeScreen(G.eWorldState.MainMenu);
+            G.FirstTime = false;
+            StartMatch(2);
+            fx.Tick(2);
+            List<Arcanian> heroes = G.ListOfArcanians;
+            Assert.Equal(2, heroes.Count);
+            Assert.All(heroes, h => Assert.True(h.IsDyingOrSpawning() && h.getSpawnTime() > 0));
+
+            fx.Tick(400 + 200);                          // the countdown, then the drop onto a block
+            Assert.All(heroes, h => Assert.False(h.IsDyingOrSpawning()));
+            float[] landed = heroes.Select(h => h.CenterY).ToArray();
+            fx.Tick(10);
+            Assert.All(heroes, h => Assert.InRange(h.CenterY, landed[heroes.IndexOf(h)] - 0.5f, landed[heroes.IndexOf(h)] + 0.5f));
+            Assert.All(heroes, h => Assert.True(h.CenterY > 0));
+
+            // Charge with A and let go: a shot flies, and costs its TP.
+            Arcanian shooter = heroes[0];
+            int lives = 2;
+            shooter.Update(GameFixture.Pad(), ref lives);
+            for (int i = 0; i < 30; i++)
+                shooter.Update(GameFixture.Pad(Buttons.A), ref lives);
+            Assert.True(shooter.getPower() > 0);
+            int tp = shooter.getTP();
+            shooter.Update(GameFixture.Pad(), ref lives);
+            Assert.NotEmpty(G.ListOfSkills);
+            Assert.Equal(0, shooter.getPower());
+            Assert.True(shooter.getTP() <= tp - 29);
+            for (int i = 0; i < 400 && G.ListOfSkills.Count > 0; i++)
+                fx.Tick();
+            Assert.Empty(G.ListOfSkills);
+
+            // An explosion under the first hero hurts it and breaks the block it stands on.
+            Skill blast = new Skill();
+            blast.SetBaseDamage(100);
+            blast.GetExplosionRadius().Center = shooter.Center - new Vector2(0, shooter.Radius + 5);
+            float standingY = shooter.CenterY;
+            G.ExplodingSkills.Add(blast);
+            fx.Tick();
+            Assert.Equal(0, shooter.getShield());
+            Assert.Equal(G.ArcanianHealth - 50, shooter.getHealth());
+            fx.Tick(10);
+            Assert.True(shooter.CenterY < standingY || shooter.IsDyingOrSpawning());
+
+            // The second hero dies twice; with one player left the match ends.
+            ThePlayer second = G.ThePlayers[1];
+            second.GetPlayerArcanian().TakeDamage(10000);
+            fx.Tick();
+            Assert.Equal(1, second.GetLive());
+            Assert.True(second.GetPlayerArcanian().IsDyingOrSpawning());
+            fx.Tick(400 + 200);
+            second.GetPlayerArcanian().TakeDamage(10000);
+            fx.Tick(2);
+            Assert.Equal(0, second.GetLive());
+            Assert.Equal(G.eWorldState.GameOver, G.cWorldState);
+        }
+
+        /// <summary>Readies the first players on the hero-select screen and starts the match.</summary>
+        private void StartMatch(int players)
+        {
+            G.cMapSelect = G.eMapSelectState.Fire;
+            for (int i = 0; i < 4; i++)
+            {
+                G.ThePlayers[i].ChangeToIdleState();
+                if (i < players)
+                    G.ThePlayers[i].ChangeToLoadingState();
+            }
+            G.P1SelectState = players > 0 ? G.eSelectScreenState.Finish : G.eSelectScreenState.Type;
+            G.P2SelectState = players > 1 ? G.eSelectScreenState.Finish : G.eSelectScreenState.Type;
+            G.P3SelectState = G.P4SelectState = G.eSelectScreenState.Type;
+            G.ChangeScreen(G.eWorldState.Game);
+        }
+    }
+}
