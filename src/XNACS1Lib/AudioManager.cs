@@ -8,7 +8,6 @@ namespace XNACS1Lib
     {
         private ContentManager m_ContentManager;
         private List<SoundEffect> m_Sounds = new List<SoundEffect>();
-        private HashSet<string> m_Missing = new HashSet<string>();
         private SoundEffectInstance m_Background;
 
         override protected string FolderName { get { return "Audio"; } }
@@ -19,29 +18,10 @@ namespace XNACS1Lib
             m_ContentManager = manager;
         }
 
-        private SoundEffect FindSound(string name)
-        {
-            if (name == null || m_Missing.Contains(name))
-                return null;
-            int index = FindResourceIndex(name);
-            if (index < 0)
-            {
-                string resourceName = FindResourceFile(name);
-                if (resourceName == null)
-                {
-                    m_Missing.Add(name);
-                    return null;
-                }
-                m_Sounds.Add(m_ContentManager.Load<SoundEffect>(resourceName));
-                index = FindResourceIndex(name);
-            }
-            return m_Sounds[index];
-        }
-
         /// <summary>Plays a sound once; a name with no file plays nothing.</summary>
         public void PlayCue(string name)
         {
-            SoundEffect sound = FindSound(name);
+            SoundEffect sound = FindOrLoad(m_ContentManager, m_Sounds, name);
             if (sound != null)
                 sound.Play();
         }
@@ -58,7 +38,7 @@ namespace XNACS1Lib
                 m_Background.Dispose();
                 m_Background = null;
             }
-            SoundEffect sound = FindSound(name);
+            SoundEffect sound = FindOrLoad(m_ContentManager, m_Sounds, name);
             if (sound == null)
                 return;
             m_Background = sound.CreateInstance();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Microsoft.Xna.Framework.Content;
 
 namespace XNACS1Lib
 {
@@ -13,6 +14,7 @@ namespace XNACS1Lib
     {
         internal const string ContentFolder = "Content";
         private List<string> m_Names = new List<string>();
+        private HashSet<string> m_Missing = new HashSet<string>();
 
         protected abstract string FolderName { get; }
         protected abstract string ResourceFileExtension { get; }
@@ -36,6 +38,29 @@ namespace XNACS1Lib
         public int FindResourceIndex(string name)
         {
             return m_Names.IndexOf(name);
+        }
+
+        /// <summary>
+        /// Loads a resource on its first use into the list, which so holds them in the order
+        /// found; a name with no resource file gives null, and is looked for only once.
+        /// </summary>
+        protected T FindOrLoad<T>(ContentManager content, List<T> loaded, string name) where T : class
+        {
+            if (name == null || m_Missing.Contains(name))
+                return null;
+            int index = FindResourceIndex(name);
+            if (index < 0)
+            {
+                string resourceName = FindResourceFile(name);
+                if (resourceName == null)
+                {
+                    m_Missing.Add(name);
+                    return null;
+                }
+                loaded.Add(content.Load<T>(resourceName));
+                index = FindResourceIndex(name);
+            }
+            return loaded[index];
         }
     }
 }
