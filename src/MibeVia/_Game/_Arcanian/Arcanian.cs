@@ -78,9 +78,8 @@ namespace MibeVia._Game._Arcanian
         }
 
         #region match
-        public void Update(GamePadState gamePadState, ref int lives)
+        public void Update(GamePadState pad, ref int lives)
         {
-            GamePadState pad = gamePadState;
             switch (mState)
             {
                 case ArcanianState.Spawning:
