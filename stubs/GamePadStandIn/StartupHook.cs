@@ -7,6 +7,8 @@
 //   K  A button   L  B button   J  X button   I  Y button
 //   P  Start      Q  Back       R/V/N/M        DPad up/down/left/right
 // It leaves alone the keys the game reads itself: Space, Enter, Escape, arrows, Backspace, C, X, Z.
+// A controller has no motors: each change the game makes to its rumble is written to standard
+// error as one line, such as "controller 1 rumble 65535 65535".
 using System;
 using System.IO;
 using System.Linq;
@@ -34,7 +36,9 @@ public static class StartupHook
         public uint button_mask, axis_mask;
         public IntPtr name, userdata;
         public delegate* unmanaged<IntPtr, void> Update;
-        public IntPtr SetPlayerIndex, Rumble, RumbleTriggers, SetLED, SendEffect;
+        public IntPtr SetPlayerIndex;
+        public delegate* unmanaged<IntPtr, ushort, ushort, int> Rumble;
+        public IntPtr RumbleTriggers, SetLED, SendEffect;
     }
 
     private static unsafe delegate* unmanaged<uint, uint> SDL_WasInit;
@@ -45,6 +49,7 @@ public static class StartupHook
     private static unsafe delegate* unmanaged<int*, byte*> SDL_GetKeyboardState;
 
     private static IntPtr[] sPads = new IntPtr[0];
+    private static readonly uint[] sRumble = new uint[4];
 
     public static void Initialize()
     {
@@ -85,6 +90,7 @@ public static class StartupHook
                 name = Marshal.StringToHGlobalAnsi("Keyboard controller " + (i + 1)),
                 userdata = (IntPtr)i,
                 Update = &Update,
+                Rumble = &Rumble,
             };
             pads[i] = SDL_JoystickOpen(SDL_JoystickAttachVirtualEx(&desc));
         }
@@ -114,6 +120,21 @@ public static class StartupHook
         SDL_JoystickSetVirtualAxis(sPads[p], 1, Axis(driven, keys, W, S));
         SDL_JoystickSetVirtualAxis(sPads[p], 2, Axis(driven, keys, F, H));
         SDL_JoystickSetVirtualAxis(sPads[p], 3, Axis(driven, keys, T, G));
+    }
+
+    /// <summary>
+    /// SDL calls this when the game sets the motors of controller number userdata; only a change
+    /// is written out.
+    /// </summary>
+    [UnmanagedCallersOnly]
+    private static int Rumble(IntPtr userdata, ushort low, ushort high)
+    {
+        int p = (int)userdata;
+        uint motors = (uint)low << 16 | high;
+        if (sRumble[p] != motors)
+            Console.Error.WriteLine("controller " + (p + 1) + " rumble " + low + " " + high);
+        sRumble[p] = motors;
+        return 0;
     }
 
     private static unsafe short Axis(bool driven, byte* keys, int negative, int positive)
