@@ -1,12 +1,18 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using MibeVia._Core;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using MibeVia._Utility;
 using MibeVia._Global;
+using XNACS1Lib;
 using Xunit;
+using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("MibeVia.Tests.GameLast", "MibeVia.Tests")]
 
 namespace MibeVia.Tests
 {
@@ -35,6 +41,20 @@ namespace MibeVia.Tests
                 Game.RunOneFrame();
         }
 
+        /// <summary>Ticks until the condition holds, at most 1000 times.</summary>
+        public void TickUntil(Func<bool> condition)
+        {
+            for (int i = 0; i < 1000 && !condition(); i++)
+                Tick();
+        }
+
+        /// <summary>The labels of what the screen draws now.</summary>
+        public static List<string> Shown()
+        {
+            FieldInfo set = typeof(XNACS1LibDrawHelper).GetField("m_DrawSet", BindingFlags.NonPublic | BindingFlags.Instance);
+            return ((List<XNACS1Primitive>)set.GetValue(GameObject.sm_DrawHelper)).Where(p => p.Visible).Select(p => p.Label).ToList();
+        }
+
         public static GamePadState Pad(Buttons buttons = 0)
         {
             return new GamePadState(new GamePadThumbSticks(), new GamePadTriggers(), new GamePadButtons(buttons), new GamePadDPad());
@@ -48,6 +68,14 @@ namespace MibeVia.Tests
             return input;
         }
 
+        /// <summary>An input state in which player one's button has just been pressed.</summary>
+        public static InputState ButtonPress(Buttons button)
+        {
+            InputState input = new InputState();
+            input.CurrentGamePadStates[0] = Pad(button);
+            return input;
+        }
+
         public void Dispose()
         {
             Game.Dispose();
@@ -56,4 +84,16 @@ namespace MibeVia.Tests
 
     [CollectionDefinition("Game")]
     public class GameCollection : ICollectionFixture<GameFixture> { }
+
+    /// <summary>
+    /// The skills prototype runs its own game before the Game collection's: MonoGame's SDL crashes
+    /// (in X11_GL_DeleteContext) when a game is made after another one was disposed.
+    /// </summary>
+    public class GameLast : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+        {
+            return collections.OrderBy(c => c.DisplayName == "Game");
+        }
+    }
 }

@@ -125,6 +125,120 @@ namespace MibeVia.Tests
             Assert.Equal(G.eWorldState.GameOver, G.cWorldState);
         }
 
+        [Fact]
+        public void Options_on_the_main_menu_keeps_the_menu_where_it_is()
+        {
+            ChooseOnMainMenu(G.eMenuSelection.Options);
+            Assert.Equal(G.eMenuState.Finish, G.cMainMenuState);
+            fx.Tick(60);
+            Assert.Equal(G.eWorldState.MainMenu, G.cWorldState);
+            Assert.Equal(G.eMenuState.Finish, G.cMainMenuState);
+        }
+
+        [Fact]
+        public void Credits_step_through_the_members_wrap_at_the_ends_and_cancel_to_the_main_menu()
+        {
+            ChooseOnMainMenu(G.eMenuSelection.Credit);
+            fx.TickUntil(() => G.cWorldState != G.eWorldState.MainMenu);
+            Assert.Equal(G.eWorldState.CreditScreen, G.cWorldState);
+            List<G.eCreditState> members = new List<G.eCreditState> { G.cCreditState };
+            foreach (Keys key in new[] { Keys.Right, Keys.Right, Keys.Right, Keys.Right, Keys.Right, Keys.Left })
+            {
+                G.sCreditScreen.HandleInput(GameFixture.KeyPress(key));
+                members.Add(G.cCreditState);
+            }
+            Assert.Equal(new[] { G.eCreditState.Jalmetec, G.eCreditState.Jack, G.eCreditState.Long, G.eCreditState.Syvotor,
+                G.eCreditState.Sysavel, G.eCreditState.Jalmetec, G.eCreditState.Sysavel }, members);
+            G.sCreditScreen.HandleInput(GameFixture.KeyPress(Keys.Back));
+            Assert.Equal(G.eWorldState.MainMenu, G.cWorldState);
+        }
+
+        [Fact]
+        public void The_menus_Exit_entry_and_Escape_on_a_screen_end_the_game()
+        {
+            ChooseOnMainMenu(G.eMenuSelection.Exit);
+            // Stepped by hand: a world tick in state Exit would close the tests' game.
+            for (int i = 0; i < 100 && G.cWorldState == G.eWorldState.MainMenu; i++)
+                G.sMainScreen.Update();
+            Assert.Equal(G.eWorldState.Exit, G.cWorldState);
+
+            G.ChangeScreen(G.eWorldState.MapSelect);
+            G.sMapSelectScreen.HandleInput(GameFixture.KeyPress(Keys.Escape));
+            Assert.Equal(G.eWorldState.Exit, G.cWorldState);
+            G.ChangeScreen(G.eWorldState.MainMenu);
+        }
+
+        [Fact]
+        public void Start_pauses_a_match_and_the_pause_menu_resumes_it_or_opens_the_main_menu()
+        {
+            G.ChangeScreen(G.eWorldState.MainMenu);
+            G.FirstTime = false;
+            StartMatch(1);
+            fx.Tick();
+            Arcanian hero = Assert.Single(G.ListOfArcanians);
+            G.sGameScreen.HandleInput(GameFixture.ButtonPress(Buttons.Start));
+            Assert.True(G.WorldIsPaused);
+            int spawn = hero.getSpawnTime();
+            fx.Tick(5);
+            Assert.Equal(spawn, hero.getSpawnTime());
+
+            G.sPauseScreen.HandleInput(GameFixture.KeyPress(Keys.Enter));             // Resume
+            fx.Tick(5);
+            Assert.False(G.WorldIsPaused);
+            Assert.True(hero.getSpawnTime() > spawn);
+
+            G.sGameScreen.HandleInput(GameFixture.ButtonPress(Buttons.Start));
+            G.sPauseScreen.HandleInput(GameFixture.KeyPress(Keys.Down));
+            G.sPauseScreen.HandleInput(GameFixture.KeyPress(Keys.Enter));             // Main Menu
+            Assert.False(G.WorldIsPaused);
+            Assert.Equal(G.eWorldState.MainMenu, G.cWorldState);
+        }
+
+        [Fact]
+        public void Game_over_counts_up_to_each_score_then_its_choices_open_their_screens()
+        {
+            var choices = new[] { (G.eGameOverScreenSelect.PlayAgain, G.eWorldState.SelectHero),
+                (G.eGameOverScreenSelect.SelectMap, G.eWorldState.MapSelect), (G.eGameOverScreenSelect.BackToMain, G.eWorldState.MainMenu) };
+            foreach ((G.eGameOverScreenSelect choice, G.eWorldState screen) in choices)
+            {
+                G.P1Join = G.P2Join = true;           // hero select clears them
+                G.P3Join = G.P4Join = false;
+                G.P1Score = 120;
+                G.P2Score = 45;
+                G.ChangeScreen(G.eWorldState.GameOver);
+                fx.TickUntil(() => GameFixture.Shown().Contains("120"));
+                fx.Tick(2);
+                Assert.Contains("120", GameFixture.Shown());
+                Assert.Contains("45", GameFixture.Shown());
+                G.cGameOverScreenSelect = choice;
+                G.sGameOverScreen.HandleInput(GameFixture.KeyPress(Keys.Enter));
+                Assert.Equal(screen, G.cWorldState);
+            }
+        }
+
+        [Fact]
+        public void Kelvin_mode_starts_a_match_on_the_fire_map_with_player_one_alone()
+        {
+            G.cMapSelect = G.eMapSelectState.Water;
+            G.P1SelectState = G.P2SelectState = G.P3SelectState = G.P4SelectState = G.eSelectScreenState.Type;
+            ChooseOnMainMenu(G.eMenuSelection.KelvinMode);
+            fx.TickUntil(() => G.cWorldState != G.eWorldState.MainMenu);
+            Assert.Equal(G.eWorldState.Game, G.cWorldState);
+            Assert.Equal(G.eMapSelectState.Fire, G.cMapSelect);
+            G.ToggleTutorial();
+            fx.Tick();
+            Assert.Same(G.ThePlayers[0].GetPlayerArcanian(), Assert.Single(G.ListOfArcanians));
+        }
+
+        /// <summary>Opens the main menu, waits for its slide-in, and selects the entry.</summary>
+        private void ChooseOnMainMenu(G.eMenuSelection entry)
+        {
+            G.ChangeScreen(G.eWorldState.MainMenu);
+            fx.TickUntil(() => G.cMainMenuState == G.eMenuState.Finish);
+            G.cMainMenuSelect = entry;
+            G.sMainScreen.HandleInput(GameFixture.KeyPress(Keys.Enter));
+        }
+
         /// <summary>Readies the first players on the hero-select screen and starts the match.</summary>
         private void StartMatch(int players)
         {
