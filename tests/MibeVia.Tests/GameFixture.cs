@@ -30,8 +30,7 @@ namespace MibeVia.Tests
         {
             Game.IsFixedTimeStep = false;
             Game.RunOneFrame();
-            for (int i = 0; i < 3000 && G.cWorldState == G.eWorldState.SplashScreen; i++)
-                Tick();
+            TickUntil(() => G.cWorldState != G.eWorldState.SplashScreen, 3000);
             AfterSplash = G.cWorldState;
         }
 
@@ -41,10 +40,10 @@ namespace MibeVia.Tests
                 Game.RunOneFrame();
         }
 
-        /// <summary>Ticks until the condition holds, at most 1000 times.</summary>
-        public void TickUntil(Func<bool> condition)
+        /// <summary>Ticks until the condition holds, at most the given number of times.</summary>
+        public void TickUntil(Func<bool> condition, int most = 1000)
         {
-            for (int i = 0; i < 1000 && !condition(); i++)
+            for (int i = 0; i < most && !condition(); i++)
                 Tick();
         }
 
