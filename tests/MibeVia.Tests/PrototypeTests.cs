@@ -57,7 +57,7 @@ namespace MibeVia.Tests
             // Fired at 45 + wind degrees with power 50 - wind; wind and gravity have had one tick.
             float angle = MathHelper.ToRadians(45 + wind), power = 50 - wind;
             Assert.InRange(skill.VelocityX - 0.1f * power * MathF.Cos(angle), 0, 0.05f);
-            Assert.InRange(skill.VelocityY - 0.1f * power * MathF.Sin(angle), -0.25f, 0.25f);
+            Assert.InRange(skill.VelocityY - 0.1f * power * MathF.Sin(angle), -0.25f, -0.01f);   // gravity pulled it down
             Vector2 firedAt = skill.Center;
             for (int i = 0; i < 5; i++)
                 yield return true;

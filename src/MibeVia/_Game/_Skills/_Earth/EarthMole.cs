@@ -19,7 +19,7 @@ namespace MibeVia._Game._Skills._Earth
          * PARAMETERS
          * ************/
         // define our own gravity
-        private const float EM_GRAVITY = -0.196f; // default 
+        private const float EM_GRAVITY = 0.196f; // default 
         // shape of the skill
         private const float EM_RADIUS = 5;
         // Damage 
