@@ -217,17 +217,28 @@ namespace MibeVia.Tests
         }
 
         [Fact]
-        public void Kelvin_mode_starts_a_match_on_the_fire_map_with_player_one_alone()
+        public void Kelvin_mode_after_a_two_player_match_runs_player_one_alone_on_the_fire_map_until_it_has_no_lives()
         {
-            G.cMapSelect = G.eMapSelectState.Water;
-            G.P1SelectState = G.P2SelectState = G.P3SelectState = G.P4SelectState = G.eSelectScreenState.Type;
-            ChooseOnMainMenu(G.eMenuSelection.KelvinMode);
-            fx.TickUntil(() => G.cWorldState != G.eWorldState.MainMenu);
-            Assert.Equal(G.eWorldState.Game, G.cWorldState);
-            Assert.Equal(G.eMapSelectState.Fire, G.cMapSelect);
-            G.ToggleTutorial();
-            fx.Tick();
-            Assert.Same(G.ThePlayers[0].GetPlayerArcanian(), Assert.Single(G.ListOfArcanians));
+            foreach (int loser in new[] { 1, 0 })      // won by player one, then by player two
+            {
+                G.ChangeScreen(G.eWorldState.MainMenu);
+                G.FirstTime = false;
+                StartMatch(2);
+                LoseBothLives(G.ThePlayers[loser]);
+                Assert.Equal(G.eWorldState.GameOver, G.cWorldState);
+
+                G.cMapSelect = G.eMapSelectState.Water;
+                ChooseOnMainMenu(G.eMenuSelection.KelvinMode);
+                fx.TickUntil(() => G.cWorldState != G.eWorldState.MainMenu);
+                Assert.Equal(G.eWorldState.Game, G.cWorldState);
+                Assert.Equal(G.eMapSelectState.Fire, G.cMapSelect);
+                G.ToggleTutorial();
+                fx.Tick(5);
+                Assert.Equal(G.eWorldState.Game, G.cWorldState);
+                Assert.Same(G.ThePlayers[0].GetPlayerArcanian(), Assert.Single(G.ListOfArcanians));
+                LoseBothLives(G.ThePlayers[0]);
+                Assert.Equal(G.eWorldState.GameOver, G.cWorldState);
+            }
         }
 
         /// <summary>Opens the main menu, waits for its slide-in, and selects the entry.</summary>
@@ -237,6 +248,17 @@ namespace MibeVia.Tests
             fx.TickUntil(() => G.cMainMenuState == G.eMenuState.Finish);
             G.cMainMenuSelect = entry;
             G.sMainScreen.HandleInput(GameFixture.KeyPress(Keys.Enter));
+        }
+
+        /// <summary>Kills the player's hero twice, each time once it has landed.</summary>
+        private void LoseBothLives(ThePlayer player)
+        {
+            for (int life = 0; life < 2; life++)
+            {
+                fx.TickUntil(() => !player.GetPlayerArcanian().IsDyingOrSpawning());
+                player.GetPlayerArcanian().TakeDamage(10000);
+                fx.Tick(2);
+            }
         }
 
         /// <summary>Readies the first players on the hero-select screen and starts the match.</summary>

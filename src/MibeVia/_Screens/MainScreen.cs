@@ -229,11 +229,13 @@ namespace MibeVia._Screens
                                 case G.eMenuSelection.Credit:
                                     G.ChangeScreen(G.eWorldState.CreditScreen);
                                     break;
-                                // Skips map selection: forces the Fire map and puts only the first
-                                // player into loading before starting the game.
+                                // Skips map and hero selection: forces the Fire map, clears the select
+                                // states that hero select would, and puts only the first player into
+                                // loading before starting the game.
                                 case G.eMenuSelection.KelvinMode:
                                     G.FirstTime = true;
                                     G.cMapSelect = G.eMapSelectState.Fire;
+                                    G.P1SelectState = G.P2SelectState = G.P3SelectState = G.P4SelectState = G.eSelectScreenState.Type;
                                     thePlayers[0].ChangeToLoadingState(); // Just a Fire
                                     G.ChangeScreen(G.eWorldState.Game);
                                     break;

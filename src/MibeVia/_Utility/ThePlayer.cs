@@ -121,12 +121,13 @@ namespace MibeVia._Utility
             mCurrentPlayerState = PlayerStates.PlayerIdleState;
         }
         /// <summary>
-        /// Called every frame while the player is idle. It clears the score and takes a shown
-        /// arcanian off screen, which is what happens when a player leaves the menu.
+        /// Called every frame while the player is idle. It clears the score and lives and takes a
+        /// shown arcanian off screen, which is what happens when a player leaves the menu.
         /// </summary>
         public void PlayerIdleState()
         {
             mScore = 0;
+            mLife = 0;
             if (mCurrentArcanian.IsInAutoDrawSet())
             {
                 mCurrentArcanian.HideArcanian();
