@@ -101,7 +101,7 @@ namespace MibeVia._Game
 
             // Collided from the right of square
             if (maxX > incCircle.CenterX - incCircle.Radius &&
-                incCircle.CenterY + incCircle.Radius < maxY && incCircle.CenterY + incCircle.Radius > minY &&
+                incCircle.CenterY < maxY && incCircle.CenterY > minY &&
                 incCircle.VelocityX < 0)
             {
                 incCircle.CenterX = this.CenterX + this.Width / 2 + incCircle.Radius;
@@ -110,7 +110,7 @@ namespace MibeVia._Game
 
             // Collided from the bottom of square
             if (minY < incCircle.CenterY + incCircle.Radius && incCircle.VelocityY > 0 &&
-                incCircle.CenterX + incCircle.Radius > minX && incCircle.CenterX + incCircle.Radius < maxX)
+                incCircle.CenterX + incCircle.Radius > minX && incCircle.CenterX - incCircle.Radius < maxX)
             {
                 incCircle.CenterY = this.CenterY - this.Height / 2 - incCircle.Radius;
                 return;

@@ -82,8 +82,8 @@ namespace MibeVia._Game._MapObjects
             }	//  OK: ball moves to right
             else if (!RightOf(incCircle) && incCircle.CenterY < topY && incCircle.CenterY > bottomY && incCircle.VelocityX < 0)
                 incCircle.CenterX = CenterX + Width / 2 + incCircle.Radius;	//  OK: ball move to left
-            else if (bottomY < incCircle.CenterX + incCircle.Radius && incCircle.VelocityY > 0 && incCircle.CenterX + incCircle.Radius > leftX && incCircle.CenterX + incCircle.Radius < rightX)
-                incCircle.CenterY = CenterX - Height / 2 - incCircle.Radius;
+            else if (bottomY < incCircle.CenterY + incCircle.Radius && incCircle.VelocityY > 0 && incCircle.CenterX + incCircle.Radius > leftX && incCircle.CenterX - incCircle.Radius < rightX)
+                incCircle.CenterY = CenterY - Height / 2 - incCircle.Radius;
         }
     }
 }

@@ -72,6 +72,8 @@ namespace MibeVia._Game._MapObjects
 
             Width = (int)incWidth;
             Height = (int)incHeight;
+            // The type is named as in BlockType, e.g. "sand"; any other name builds dirt.
+            System.Enum.TryParse(type, out mCurrentBlockType);
             
             CreateBlockPieces();
          
@@ -184,6 +186,7 @@ namespace MibeVia._Game._MapObjects
                 {
                     mDeadBlocks.ElementAt(i).Disappear();
                     mDeadBlocks.RemoveAt(i);
+                    i--;
                 }
             }
 
@@ -301,6 +304,8 @@ namespace MibeVia._Game._MapObjects
                                     }
 
                                 mBlock.ElementAt(i).RemoveAt(j);
+                                // The piece above now sits at j, so j is stepped back to reach it.
+                                j--;
                             }
                         }
                     }

@@ -42,7 +42,7 @@ namespace MibeVia._Game._MapObjects
             // cracking.
             damageSkin.SetTextureSpriteSheet("cracksSprite", 4, 1, 0);
             damageSkin.UseSpriteSheet = true;
-            damageSkin.SetTextureSpriteAnimationFrames(1, 1, 1, 1, 1);
+            damageSkin.SetTextureSpriteAnimationFrames(0, 0, 0, 0, 1);
             damageSkin.UseSpriteSheetAnimation = true;
 
            
