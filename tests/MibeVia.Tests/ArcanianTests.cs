@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.Linq;
 using MibeVia._Game._Arcanian;
+using MibeVia._Game._Skills;
 using MibeVia._Global;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -61,6 +64,19 @@ namespace MibeVia.Tests
             hero.Update(GameFixture.Pad(Buttons.Y), ref lives);
             Assert.Equal(0, hero.getPower());
             Assert.True(hero.getUltimateStatus() < hero.getMaxUltimate());
+
+            // Once ready, the ultimate fires the fire hero's Mega Fireball itself.
+            hero.Update(None, ref lives);
+            for (int i = 0; i < hero.getMaxUltimate(); i++)
+                hero.Update(None, ref lives);
+            List<Skill> flying = G.ListOfSkills.ToList();
+            hero.Update(GameFixture.Pad(Buttons.Y), ref lives);
+            hero.Update(GameFixture.Pad(Buttons.Y), ref lives);
+            hero.Update(None, ref lives);
+            Skill mega = Assert.Single(G.ListOfSkills.Except(flying));
+            Assert.Equal("Mega Fireball", mega.getName());
+            Assert.Equal(100, mega.ApplyDamage());
+            Assert.Equal(50, mega.GetExplosionRadius().Radius);
         }
 
         [Fact]

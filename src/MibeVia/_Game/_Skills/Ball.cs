@@ -102,8 +102,9 @@ namespace MibeVia._Game._Skills
             if (incCircle != null)
                 if (Collided(incCircle))
                 {
-                    // A collision wakes the ball so it moves again even if it was resting.
+                    // A collision wakes both balls so they move again even if they were resting.
                     setToMotion();
+                    incCircle.setToMotion();
                     dualBallCollision(incCircle);
                 }
         }

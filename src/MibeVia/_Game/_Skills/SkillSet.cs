@@ -106,10 +106,10 @@ namespace MibeVia._Game._Skills
                 skillSlots[SLOT1] = skillList.ElementAt(0);
             }
             // make sure we don't put the same skill in both slots
-            if (skillSlots[SLOT1] == skillSlots[SLOT2])
+            if (skillSlots[SLOT1] == skillSlots[SLOT2] && skillList.Exists(s => s != skillSlots[SLOT2]))
             {
-                // This repeats until slot 1 differs from slot 2. It ends only if the list holds a
-                // skill other than the one in slot 2.
+                // This repeats until slot 1 differs from slot 2. When the list holds no other
+                // skill, both slots keep the one skill.
                 this.ChangeSkill1();
             }
         }
@@ -129,10 +129,10 @@ namespace MibeVia._Game._Skills
                 skillSlots[SLOT2] = skillList.ElementAt(0);
             }
             // make sure we don't put the same skill in both slots
-            if (skillSlots[SLOT1] == skillSlots[SLOT2])
+            if (skillSlots[SLOT1] == skillSlots[SLOT2] && skillList.Exists(s => s != skillSlots[SLOT1]))
             {
-                // This repeats until slot 2 differs from slot 1, so the list needs a skill other
-                // than the one in slot 1.
+                // This repeats until slot 2 differs from slot 1. When the list holds no other
+                // skill, both slots keep the one skill.
                 this.ChangeSkill2();
             }
         }

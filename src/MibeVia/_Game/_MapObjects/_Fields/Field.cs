@@ -112,7 +112,6 @@ namespace MibeVia._Game._MapObjects._Fields
             if (incSkill.Collided(this))
             {
                 incSkill.VelocityY = _GameUtility.Gravity.CalcVeloSpecState(incSkill.VelocityY, _GameUtility.Gravity.GravityState.AntiGravity);
-                incSkill.VelocityY = _GameUtility.Gravity.CalcVeloSpecState(incSkill.VelocityY, _GameUtility.Gravity.GravityState.AntiGravity);
             }
         }
     }

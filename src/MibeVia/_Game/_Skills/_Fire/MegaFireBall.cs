@@ -39,10 +39,11 @@ namespace MibeVia._Game._Skills._Fire
 
         public override void FireSkill(float initPower, float initAngle, Vector2 initLocation)
         {
-            // Size and spin are set after base.FireSkill, so every shot starts at radius 3 and
+            // This skill itself is launched, through the four-argument overload, not a plain
+            // Fireball clone. Size and spin are set after it, so every shot starts at radius 3 and
             // spin step 0, whatever the previous shot left.
             XNACS1Base.PlayACue("megafireball");
-            base.FireSkill(initPower, initAngle, initLocation);
+            FireSkill(initPower, initAngle, initLocation, this);
             //reset radius length
             GetSkillImage().Radius = MEGAFIREBALL_SIZE;
             //start rotating at 0;
