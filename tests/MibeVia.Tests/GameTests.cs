@@ -112,6 +112,16 @@ namespace MibeVia.Tests
             fx.Tick(10);
             Assert.True(shooter.CenterY < standingY || shooter.IsDyingOrSpawning());
 
+            // A skill touching both heroes explodes once, so each takes its damage once.
+            Arcanian other = heroes[1];
+            Vector2 side = new Vector2(shooter.CenterX < 0 ? shooter.Radius : -shooter.Radius, 0);
+            other.Center = shooter.Center + 4 * side;
+            new Skill().FireSkill(0, 0, shooter.Center + 2 * side);
+            float health = shooter.getHealth(), shield = other.getShield();
+            fx.Tick();
+            Assert.Equal(health - 10, shooter.getHealth());
+            Assert.Equal(shield - 10, other.getShield());
+
             // The second hero dies twice; with one player left the match ends.
             ThePlayer second = G.ThePlayers[1];
             second.GetPlayerArcanian().TakeDamage(10000);
@@ -123,6 +133,27 @@ namespace MibeVia.Tests
             fx.Tick(2);
             Assert.Equal(0, second.GetLive());
             Assert.Equal(G.eWorldState.GameOver, G.cWorldState);
+        }
+
+        [Fact]
+        public void Moving_the_state_down_swaps_the_main_menu_and_hero_select()
+        {
+            G.ChangeScreen(G.eWorldState.MainMenu);
+            G.MoveGameStateDown();
+            Assert.Equal(G.eWorldState.SelectHero, G.cWorldState);
+            Assert.Contains("Hero Selection Screen", GameFixture.Shown());
+            G.MoveGameStateDown();
+            Assert.Equal(G.eWorldState.MainMenu, G.cWorldState);
+        }
+
+        [Fact]
+        public void A_controller_is_looked_up_by_player_number_one_to_four()
+        {
+            InputState input = new InputState();
+            input.CurrentGamePadStates[0] = GameFixture.Pad();
+            Assert.True(input.IsConnected(1));
+            Assert.False(input.IsConnected(2));
+            Assert.False(input.IsConnected(4));
         }
 
         [Fact]

@@ -473,8 +473,8 @@ namespace MibeVia._Global
         }
 
         /// <summary>
-        /// Steps the state to the next one and wraps Exit back to SplashScreen. Only MainMenu and
-        /// SelectHero swap screens here; in the other states only the number changes.
+        /// MainMenu and SelectHero swap to each other's screen and state. In the other states only
+        /// the number changes: it steps to the next one and wraps Exit back to SplashScreen.
         /// </summary>
         public static void MoveGameStateDown()
         {
@@ -482,12 +482,14 @@ namespace MibeVia._Global
             {
                 case eWorldState.MainMenu:
                     sMainScreen.Unload();
+                    cWorldState = eWorldState.SelectHero;
                     sSelectScreen.Load(mThePlayers);
-                    break;
+                    return;
                 case eWorldState.SelectHero:
                     sSelectScreen.Unload();
+                    cWorldState = eWorldState.MainMenu;
                     sMainScreen.Load(mThePlayers);
-                    break;
+                    return;
                 case eWorldState.Game:
                     break;
             }

@@ -115,6 +115,7 @@ namespace MibeVia._Screens
             // count-up from zero.
             bCalculation = false;
             mP1Score = mP2Score = mP3Score = mP4Score = 0;
+            pointIncrease = 1.0f;
 
             SetAllBoxes();
             SetGraveNCrown();
@@ -538,8 +539,8 @@ namespace MibeVia._Screens
             }
             else
             {
-                // The speed-up only applies while counting is still going on. Nothing in Load
-                // resets pointIncrease, so it keeps whatever value it had from an earlier showing.
+                // The speed-up only applies while counting is still going on. Load resets
+                // pointIncrease to 1, so each showing counts up from the same pace.
                 pointIncrease *= 1.02f;
             }
         }

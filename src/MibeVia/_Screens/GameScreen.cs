@@ -273,8 +273,10 @@ namespace MibeVia._Screens
                     Skill curSkill = G.ListOfSkills.ElementAt(si);
                     curSkill.UpdateSkill();
 
+                    // A skill explodes at its first hit only; once out of the list it hits
+                    // nothing more.
                     for (int di = 0; di < G.ListOfBlocks.Count; di++)
-                        if (G.ListOfBlocks.ElementAt(di).CollideWithPieces(curSkill))
+                        if (G.ListOfSkills.Contains(curSkill) && G.ListOfBlocks.ElementAt(di).CollideWithPieces(curSkill))
                         {
                             UseParticleExplode(curSkill);
                             G.ExplodingSkills.Add(curSkill);
@@ -283,7 +285,7 @@ namespace MibeVia._Screens
 
                     for (int ai = 0; ai < G.ListOfArcanians.Count; ai++)
                     {
-                        if (curSkill.Collided(G.ListOfArcanians.ElementAt(ai)))
+                        if (G.ListOfSkills.Contains(curSkill) && curSkill.Collided(G.ListOfArcanians.ElementAt(ai)))
                         {
                             UseParticleExplode(curSkill);
                             G.ExplodingSkills.Add(curSkill);
@@ -291,6 +293,9 @@ namespace MibeVia._Screens
                         }
                     }
 
+                    // The next skill moved into this index when this one left the list.
+                    if (!G.ListOfSkills.Contains(curSkill))
+                        si--;
                 }
 
                 // Blocks interact only with characters that are present and neither dying nor

@@ -697,7 +697,7 @@ namespace MibeVia._Screens
 
         /// <summary>
         /// Sets each player's status label, colours and highlight every frame. A disconnected
-        /// controller overrides the label and forces the player out of the join.
+        /// controller overrides the label and forces the player out of the join, back to choosing.
         /// </summary>
         private void PlayerSelect()
         {
@@ -743,6 +743,8 @@ namespace MibeVia._Screens
                 p1_S.Label = "Not Connected";
                 p1_S.Color = new Color(255, 0, 0, 125);
                 G.P1Join = false;
+                G.P1SelectState = G.eSelectScreenState.Type;
+                MenuBoundryCheck(1);
             }
 
 
@@ -786,6 +788,8 @@ namespace MibeVia._Screens
                 p2_S.Label = "Not Connected";
                 p2_S.Color = new Color(255, 0, 0, 125);
                 G.P2Join = false;
+                G.P2SelectState = G.eSelectScreenState.Type;
+                MenuBoundryCheck(2);
             }
 
 
@@ -830,6 +834,8 @@ namespace MibeVia._Screens
                 p3_S.Label = "Not Connected";
                 p3_S.Color = new Color(255, 0, 0, 125);
                 G.P3Join = false;
+                G.P3SelectState = G.eSelectScreenState.Type;
+                MenuBoundryCheck(3);
             }
 
 
@@ -873,6 +879,8 @@ namespace MibeVia._Screens
                 p4_S.Label = "Not Connected";
                 p4_S.Color = new Color(255, 0, 0, 125);
                 G.P4Join = false;
+                G.P4SelectState = G.eSelectScreenState.Type;
+                MenuBoundryCheck(4);
             }
         }
 

@@ -214,14 +214,13 @@ namespace MibeVia._Utility
         }
 
         /// <summary>
-        /// Index 0 always returns false here, and an index of 4 passes the range check but lies
-        /// outside the four-slot array.
+        /// Takes the player number 1 to 4; any other number returns false.
         /// </summary>
         public bool IsConnected(int thePlayerIndex)
         {
             if ((thePlayerIndex <= 0) || (thePlayerIndex > 4))
                 return false;
-            else return CurrentGamePadStates[thePlayerIndex].IsConnected;
+            else return CurrentGamePadStates[thePlayerIndex - 1].IsConnected;
         }
 
         /// <summary>
