@@ -30,11 +30,11 @@ namespace XNACS1Lib
         {
             // A negative index means the name is unknown, and the method returns null.
             int index = FindResourceIndex(name);
-            Effect texture = null;
+            Effect effect = null;
             if (index >=0)
-                texture = m_Effects[index];
+                effect = m_Effects[index];
 
-            return texture;
+            return effect;
         }
     }
 }

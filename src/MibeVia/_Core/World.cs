@@ -37,7 +37,7 @@ namespace MibeVia._Core
             // either are seen by both.
             G.ThePlayers = thePlayers;
 
-             SetAppWindowPixelDimension(G.FULL_SCREEN, 1680, 1050, 5);
+             SetAppWindowPixelDimension(G.FULL_SCREEN, G.WINDOW_W, G.WINDOW_H, 5);
             World.SetWorldCoordinate(G.WorldStartPoint, G.WorldSize);
 
             // With every counter at zero, the first UpdateVirbration call sends a stop to all four
@@ -150,8 +150,7 @@ namespace MibeVia._Core
             else
             {
                 GamePad.SetVirbration(null, L, R);
-                int tt = time;
-                P1_Vir = P2_Vir = P3_Vir = P4_Vir = tt;
+                P1_Vir = P2_Vir = P3_Vir = P4_Vir = time;
             }
         }
 

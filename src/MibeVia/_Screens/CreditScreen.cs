@@ -55,7 +55,7 @@ namespace MibeVia._Screens
             //Default world start point
             G.WorldStartPoint = G.DefaultWorldStartPoint;
             //Default Resolution Setting
-            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, 1680, 1050, 1);
+            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, G.WINDOW_W, G.WINDOW_H, 1);
             // Arrow and description positions below are fractions of WorldMax, so the world
             // coordinates must be set before they are made. With a 600-wide world, 0.30 puts
             // Arrow2 at x = 180.

@@ -87,12 +87,12 @@ namespace MibeVia._Screens
             base.Load(inputPlayers);
 
             G.WorldStartPoint = G.DefaultWorldStartPoint;
-            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, 1680, 1050, 1);
+            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, G.WINDOW_W, G.WINDOW_H, 1);
             XNACS1Base.World.SetWorldCoordinate(G.WorldStartPoint, G.WorldSize);
             XNACS1Base.World.SetBackgroundTexture("gameoverbgdark");
             XNACS1Base.PlayBackgroundAudio("GameOverScreen2", 0.5f);
 
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < G.MAX_PLAYERS; i++)
             {
                 if (thePlayers[i].IsConnected())
                 {
@@ -135,7 +135,7 @@ namespace MibeVia._Screens
         /// </summary>
         public override void Unload()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < G.MAX_PLAYERS; i++)
             {
                 if (thePlayers[i].IsConnected())
                 {

@@ -77,7 +77,7 @@ namespace MibeVia._Screens
             CheckNumPlayers();
 
             // set resolution to 1680 x 1050
-            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, 1680, 1050, 1);
+            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, G.WINDOW_W, G.WINDOW_H, 1);
 
             // set list of arcanians
             G.ListOfArcanians = new List<Arcanian>();
@@ -197,7 +197,7 @@ namespace MibeVia._Screens
         public override void Unload()
         {
             // update score
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < G.MAX_PLAYERS; i++)
                 if (thePlayers[i].IsConnected())
                     thePlayers[i].CalculateScore();
             G.P1Score = thePlayers[0].GetScore();
@@ -205,7 +205,7 @@ namespace MibeVia._Screens
             G.P3Score = thePlayers[2].GetScore();
             G.P4Score = thePlayers[3].GetScore();
 
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < G.MAX_PLAYERS; i++)
                 if (thePlayers[i].IsConnected())
                     thePlayers[i].ChangeToIdleState();
 
@@ -390,16 +390,16 @@ namespace MibeVia._Screens
         /// </summary>
         private void CheckNumPlayers()
         {
-            int num = 0;
+            int count = 0;
             if (G.P1SelectState == G.eSelectScreenState.Finish)
-                num++;
+                count++;
             if (G.P2SelectState == G.eSelectScreenState.Finish)
-                num++;
+                count++;
             if (G.P3SelectState == G.eSelectScreenState.Finish)
-                num++;
+                count++;
             if (G.P4SelectState == G.eSelectScreenState.Finish)
-                num++;
-            G.NumOfPlayers = num;
+                count++;
+            G.NumOfPlayers = count;
         }
 
         /// <summary>
@@ -408,7 +408,7 @@ namespace MibeVia._Screens
         private int CheckAlive()
         {
             int count = 0;
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < G.MAX_PLAYERS; i++)
             {
                 if (thePlayers != null && thePlayers[i].GetLive() > 0)
                 {

@@ -68,7 +68,7 @@ namespace MibeVia._Screens
             base.Load(inputPlayers);
 
             G.WorldStartPoint = G.DefaultWorldStartPoint;
-            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, 1680, 1050, 1);
+            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, G.WINDOW_W, G.WINDOW_H, 1);
             XNACS1Base.World.SetWorldCoordinate(G.WorldStartPoint, G.WorldSize);
             //Set Background Texture
             XNACS1Base.World.SetBackgroundTexture("MenuBG");
@@ -126,7 +126,7 @@ namespace MibeVia._Screens
             mControlBG.Visible = false;
 
             //Reset Player Status
-            for (int i=0; i< 4; i++)
+            for (int i = 0; i < G.MAX_PLAYERS; i++)
             {
                 // ElementAt throws if thePlayers holds fewer than four players.
                 thePlayers.ElementAt(i).ChangeToIdleState();

@@ -88,7 +88,7 @@ namespace MibeVia._Screens
             base.Load(inputPlayers);
             //maximized full screen
             G.WorldStartPoint = G.DefaultWorldStartPoint;
-            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, 1680, 1050, 0);
+            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, G.WINDOW_W, G.WINDOW_H, 0);
             XNACS1Base.World.SetWorldCoordinate(G.WorldStartPoint, G.WorldSize);
             XNACS1Base.PlayBackgroundAudio("MapSelect", 0.5f);
             XNACS1Base.World.SetBackgroundTexture("MenuBG");

@@ -99,7 +99,7 @@ namespace MibeVia._Screens
 
             G.WorldStartPoint = G.DefaultWorldStartPoint;
 
-            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, 1680, 1050, 0);
+            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, G.WINDOW_W, G.WINDOW_H, 0);
 
             XNACS1Base.World.SetWorldCoordinate(G.WorldStartPoint, G.WorldSize);
             XNACS1Base.PlayBackgroundAudio("SelectionMenu", 0.5f);
@@ -144,7 +144,7 @@ namespace MibeVia._Screens
 
             // Assumes thePlayers holds at least four entries; every player-indexed access in this
             // screen does the same.
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < G.MAX_PLAYERS; i++)
             {
                 thePlayers.ElementAt(i).ChangeToIdleState();
             }

@@ -80,7 +80,7 @@ namespace MibeVia._Screens
             XNACS1Base.World.Paused = true;
             base.Load(inputPlayers);
             G.WorldStartPoint = G.DefaultWorldStartPoint;
-            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, 1680, 1050, 0);
+            XNACS1Base.SetAppWindowPixelDimension(G.FULL_SCREEN, G.WINDOW_W, G.WINDOW_H, 0);
             XNACS1Base.World.SetWorldCoordinate(G.WorldStartPoint, G.WorldSize);
             XNACS1Base.World.SetBackgroundTexture("skybg3");
 

@@ -37,13 +37,13 @@ namespace MibeVia._Utility
         {
             // All arrays have four slots, indexed by the PlayerIndex cast to int (One is 0 through
             // Four is 3).
-            CurrentKeyboardStates = new KeyboardState[4];
-            CurrentGamePadStates = new GamePadState[4];
+            CurrentKeyboardStates = new KeyboardState[MibeVia._Global.G.MAX_INPUT];
+            CurrentGamePadStates = new GamePadState[MibeVia._Global.G.MAX_INPUT];
 
-            LastKeyboardStates = new KeyboardState[4];
-            LastGamePadStates = new GamePadState[4];
+            LastKeyboardStates = new KeyboardState[MibeVia._Global.G.MAX_INPUT];
+            LastGamePadStates = new GamePadState[MibeVia._Global.G.MAX_INPUT];
 
-            GamePadWasConnected = new bool[4];
+            GamePadWasConnected = new bool[MibeVia._Global.G.MAX_INPUT];
         }
 
 
@@ -57,7 +57,7 @@ namespace MibeVia._Utility
         /// </summary>
         public void Update()
         {
-            for (int i = 0; i < 4; i++)
+            for (int i = 0; i < MibeVia._Global.G.MAX_INPUT; i++)
             {
                 // The previous frame must be copied out before the new read. Reversing the order
                 // would make current and last equal and no press would ever register.
@@ -218,7 +218,7 @@ namespace MibeVia._Utility
         /// </summary>
         public bool IsConnected(int thePlayerIndex)
         {
-            if ((thePlayerIndex <= 0) || (thePlayerIndex > 4))
+            if ((thePlayerIndex <= 0) || (thePlayerIndex > MibeVia._Global.G.MAX_INPUT))
                 return false;
             else return CurrentGamePadStates[thePlayerIndex - 1].IsConnected;
         }

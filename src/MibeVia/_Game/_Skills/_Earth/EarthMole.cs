@@ -90,9 +90,9 @@ namespace MibeVia._Game._Skills._Earth
             {
                 // Creatures are checked before blocks, so touching any creature returns true even
                 // when a block overlaps too.
-                for (int num = 0; num < G.ListOfArcanians.Count(); num++)
+                for (int i = 0; i < G.ListOfArcanians.Count(); i++)
                 {
-                    if (test.Collided(G.ListOfArcanians.ElementAt(num)))
+                    if (test.Collided(G.ListOfArcanians.ElementAt(i)))
                     {
                         return true; // allow an explosion
                     }
@@ -102,10 +102,10 @@ namespace MibeVia._Game._Skills._Earth
             // check collisions with blocks 
             if (G.ListOfBlocks != null)
             {
-                for (int num = 0; num < G.ListOfBlocks.Count(); num++)
+                for (int i = 0; i < G.ListOfBlocks.Count(); i++)
                 {
                     // if collided with pieces, just return false
-                    if (G.ListOfBlocks.ElementAt(num).CollideWithPieces(test))
+                    if (G.ListOfBlocks.ElementAt(i).CollideWithPieces(test))
                     {
                         // Touching a block piece returns false at once, and no later block is
                         // checked.
