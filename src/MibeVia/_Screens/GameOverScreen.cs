@@ -530,7 +530,7 @@ namespace MibeVia._Screens
 
             // All four players must be finished in the same frame. Once this is true, Update stops
             // calling CalculateScore, so SetWinner and ShowOptions run exactly once per Load.
-            bCalculation = p1_Finish && p2_Finish && p3_Finish && p4_Finish ? true : false;
+            bCalculation = p1_Finish && p2_Finish && p3_Finish && p4_Finish;
 
             if (bCalculation)
             {
